@@ -1,0 +1,7 @@
+using Microsoft.Extensions.Logging;
+
+namespace vPOSRetailMAUI2025;
+
+public static class MauiProgram
+{
+}
