@@ -1,0 +1,14 @@
+// Stand-in for the till's devices, each on the far end of a serial pair (socat pty pair):
+//   printer PORT      the TP3688 invoice printer with its cash drawer: prints what it gets as text lines
+using vPOSDevices;
+
+switch (args)
+{
+    case ["printer", var port]:
+        using (new TP3688Printer(port, Console.WriteLine))
+            Thread.Sleep(Timeout.Infinite);
+        return 0;
+    default:
+        Console.Error.WriteLine("usage: vPOSDevices printer PORT");
+        return 2;
+}
