@@ -11,6 +11,7 @@ public sealed class TP3688Printer : IDisposable
 
     private readonly SerialPort port;
     private readonly Action<string> output;
+    private volatile bool closing;
 
     public TP3688Printer(string portName, Action<string> output)
     {
@@ -69,10 +70,14 @@ public sealed class TP3688Printer : IDisposable
                 }
             }
         }
-        catch (Exception) when (!port.IsOpen)
+        catch (Exception) when (closing)
         {
         }
     }
 
-    public void Dispose() => port.Dispose();
+    public void Dispose()
+    {
+        closing = true;
+        port.Dispose();
+    }
 }
