@@ -12,7 +12,6 @@ using vPOSRetailLibrary.CoreLibrary;
 using vPOSCoreDataAccess.ObjectLayer.Schema;
 using System.Collections.ObjectModel;
 
-using vPOSRetailMAUI2025.Devices;
 
 namespace vPOSRetailMAUI2025.XamlPage;
 
