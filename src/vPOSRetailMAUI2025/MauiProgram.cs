@@ -1,6 +1,6 @@
 using CommunityToolkit.Maui;
-using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using Microsoft.Maui.Storage;
 using vPOSRetailLibrary.CoreLibrary;
 
 namespace vPOSRetailMAUI2025;
