@@ -8,7 +8,7 @@ namespace vPOSRetailMAUI2025.Controls;
 /// </summary>
 public class PopupHost : Grid
 {
-    private readonly List<(View view, Border border, Grid layer, TaskCompletionSource<object?> closed)> popups = new();
+    private readonly List<(Border border, Grid layer, TaskCompletionSource<object?> closed)> popups = new();
 
     public PopupHost()
     {
@@ -19,8 +19,8 @@ public class PopupHost : Grid
     /// <summary>Shows the view; the task completes with the result given to Hide when it closes.</summary>
     public Task<object?> ShowAsync(View view, string colorHex, double cornerRadius)
     {
-        var shown = popups.Find(p => p.view == view);
-        if (shown.view != null)
+        var shown = popups.Find(p => p.border.Content == view);
+        if (shown.border != null)
             return shown.closed.Task;
 
         var border = new Border
@@ -34,7 +34,7 @@ public class PopupHost : Grid
         var layer = new Grid { new BoxView { Color = Color.FromArgb(colorHex) }, border };
         var closed = new TaskCompletionSource<object?>();
 
-        popups.Add((view, border, layer, closed));
+        popups.Add((border, layer, closed));
         Children.Add(layer);
         IsVisible = true;
         InputTransparent = false;
@@ -47,7 +47,7 @@ public class PopupHost : Grid
         if (popups.Count == 0)
             return;
 
-        var (_, border, layer, closed) = popups[^1];
+        var (border, layer, closed) = popups[^1];
         popups.RemoveAt(popups.Count - 1);
         Children.Remove(layer);
         border.Content = null;
