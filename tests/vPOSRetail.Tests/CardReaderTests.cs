@@ -1,5 +1,6 @@
 using System.Collections.Concurrent;
 using System.Diagnostics;
+using System.IO.Ports;
 using vPOSDevices;
 using vPOSRetailLibrary.SymLink;
 using static vPOSRetailLibrary.SymLink.SymLinkClass;
@@ -32,6 +33,23 @@ public class CardReaderTests
         Assert.Equal(("SALE", 2345, "00", 7655), (sale.TransType, sale.Amount, sale.ResultCode, sale.Balance));
         Assert.Equal(("REFUND", 1234, "00", 8889), (refund.TransType, refund.Amount, refund.ResultCode, refund.Balance));
         Assert.False(string.IsNullOrEmpty(sale.CardNo));
+    }
+
+    [Theory]
+    [InlineData("51", "51", null)]
+    [InlineData("00,8800123456789012,", "00", "8800123456789012")]
+    public void ShortOrUnreadableAnswer_StillReachesTheCallback(string answer, string resultCode, string cardNo)
+    {
+        using var pair = new SocatPair();
+        using var device = new SerialPort(pair.Device) { NewLine = "\n", ReadTimeout = 5000 };
+        device.Open();
+
+        new SymLinkClass(pair.Port, ResultBusCardTransaction).BusCardSale(2345, "01");
+        device.ReadLine();
+        device.WriteLine(answer);
+
+        var sale = NextResult(5);
+        Assert.Equal(("SALE", 2345, resultCode, cardNo, 0), (sale.TransType, sale.Amount, sale.ResultCode, sale.CardNo, sale.Balance));
     }
 
     [Fact]

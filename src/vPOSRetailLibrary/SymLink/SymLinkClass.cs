@@ -54,8 +54,8 @@ namespace vPOSRetailLibrary.SymLink
                     {
                         string[] answer = port.ReadLine().Trim().Split(',');
                         record.ResultCode = answer[0];
-                        record.CardNo = answer[1];
-                        record.Balance = int.Parse(answer[2]);
+                        record.CardNo = answer.ElementAtOrDefault(1);
+                        record.Balance = int.TryParse(answer.ElementAtOrDefault(2), out int balance) ? balance : 0;
                     }
                     catch (TimeoutException)
                     {
