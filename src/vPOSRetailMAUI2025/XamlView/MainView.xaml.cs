@@ -75,14 +75,14 @@ public partial class MainView : ContentView
     {
 
     }
-    private void Print2_Clicked(object sender, EventArgs e)
+    private void BusCardRefund_Clicked(object sender, EventArgs e)
     {
         //准备发起退货交易
         SymLinkClass BusCardTransaction = new SymLinkClass("COM2", ResultBusCardTransaction);
         BusCardTransaction.BusCardRefund(1234, "01");
         
     }
-    private void Print1_Clicked(object sender, EventArgs e)
+    private void BusCardSale_Clicked(object sender, EventArgs e)
     {
         SymLinkClass BusCardTransaction = new SymLinkClass("COM2", ResultBusCardTransaction);
         BusCardTransaction.BusCardSale(2345, "01");
@@ -109,12 +109,12 @@ public partial class MainView : ContentView
         }
 
     }
-    private void Print3_Clicked(object sender, EventArgs e)
+    private void EnlargeVideo_Clicked(object sender, EventArgs e)
     {
         WeakReferenceMessenger.Default.Send(new TextMessage("Hello MainWindow"));
 
     }
-    private void Print4_Clicked(object sender, EventArgs e)
+    private void ShrinkVideo_Clicked(object sender, EventArgs e)
     {
         WeakReferenceMessenger.Default.Send(new TextMessage(""));
     }
