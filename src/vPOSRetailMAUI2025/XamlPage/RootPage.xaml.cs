@@ -37,7 +37,7 @@ public partial class RootPage : ContentPage
         core.CoreUIDelegates.DisplayCmpylink += async (string Number) =>
         {
             await PopupService.ShowAsync(
-                (View)new vwCmpyLink(Number),
+                new vwCmpyLink(Number),
                 "80000000",
                 15
             );

@@ -62,7 +62,7 @@ public partial class MainView : ContentView
         if (app is null)
             return;
 
-        var windows = app.Windows.Cast<Window>().ToList();
+        var windows = app.Windows.ToList();
         windows.ForEach(window => Application.Current?.CloseWindow(window));
 
         Application.Current?.Quit();
